@@ -225,7 +225,7 @@ public class GameManager : MonoBehaviour
                 {
                     IsGameOver = false;
                     GoogleAdMob_Interstitial.SetAdStatusDefault();
-                    GameEnd();
+                    InitGame();
                     SceneManager.LoadScene("StartScene");
                 }
                 else if (status == 1)

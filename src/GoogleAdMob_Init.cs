@@ -1,6 +1,7 @@
 /*
  * Starts the Mobile Ads SDK when the scene loads, but only while CommonData.IsAdMobInit is false
- * and GoogleAdMob_Manager.IsGoogleAdMob is true; the completion callback does nothing.
+ * and GoogleAdMob_Manager.IsGoogleAdMob is true; the completion callback sets IsAdMobInit, so the
+ * SDK is started once per run.
  */
 using GoogleMobileAds.Api;
 using UnityEngine;
@@ -15,6 +16,7 @@ public class GoogleAdMob_Init : MonoBehaviour
             MobileAds.Initialize((InitializationStatus initStatus) =>
             {
                 // This callback is called once the MobileAds SDK is initialized.
+                Assets.Scripts.CommonData.IsAdMobInit = true;
             });
         }
     }
