@@ -44,6 +44,18 @@ public static class Scenes
         ball.AddComponent<AudioSource>();
         ball.AddComponent<BallController>();
 
+        // GameClear updates before GameManager: on the click that goes to the next stage, GameManager
+        // sets IsGameStart again, and a later GameClear.Update would clear the emptied stage twice.
+        AddObject("Blocks").AddComponent<GameClear>().gameClearMessage = message;
+        BlockMap map = AddObject("BlockMap").AddComponent<BlockMap>();
+        map.block01 = BlockPrefab("Block01");
+        map.block02 = BlockPrefab("Block02");
+        map.block03 = BlockPrefab("Block03");
+        map.block04 = BlockPrefab("Block04");
+        map.block05 = BlockPrefab("Block05");
+        map.block06 = BlockPrefab("Block06");
+        map.block07 = BlockPrefab("Block07");
+
         GameObject manager = AddObject("GameManager");
         manager.AddComponent<AudioSource>();
         GameManager game = manager.AddComponent<GameManager>();
@@ -60,15 +72,6 @@ public static class Scenes
         game.SoundItemGet = new AudioClip("ItemGet");
 
         AddObject("Player", 0, -7, 2, 0.3f, "Player").AddComponent<BoxCollider>();
-        AddObject("Blocks").AddComponent<GameClear>().gameClearMessage = message;
-        BlockMap map = AddObject("BlockMap").AddComponent<BlockMap>();
-        map.block01 = BlockPrefab("Block01");
-        map.block02 = BlockPrefab("Block02");
-        map.block03 = BlockPrefab("Block03");
-        map.block04 = BlockPrefab("Block04");
-        map.block05 = BlockPrefab("Block05");
-        map.block06 = BlockPrefab("Block06");
-        map.block07 = BlockPrefab("Block07");
 
         AddObject("Wall_Top", 0, 8.25f, 13, 0.5f).AddComponent<BoxCollider>();
         AddObject("Wall_Left", -6.25f, 0, 0.5f, 20).AddComponent<BoxCollider>();

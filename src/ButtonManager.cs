@@ -39,7 +39,8 @@ public class ButtonManager : MonoBehaviour
     public void PauseButton_Click()
     {
         // ゲーム開始していない場合は、一時停止機能は不要なので何もしない
-        if (!GameObject.FindWithTag("Ball"))  
+        // Pause removes the ball, so while paused a second press goes on to resume.
+        if (!GameObject.FindWithTag("Ball") && !GameManager.IsPause)
         {
             return;
         }
