@@ -26,7 +26,7 @@ namespace GoogleMobileAds.Api
         public static readonly AdSize Banner = new AdSize();
     }
 
-    public enum AdPosition { Top, Bottom }
+    public enum AdPosition { Top }
 
     public class AdError
     {
@@ -37,8 +37,8 @@ namespace GoogleMobileAds.Api
 
     public class AdValue
     {
-        public long Value { get; set; }
-        public string CurrencyCode { get; set; }
+        public long Value { get; }
+        public string CurrencyCode { get; }
     }
 
     public class ResponseInfo

@@ -41,8 +41,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public static class Mathf
@@ -80,15 +78,13 @@ namespace UnityEngine
 
     public static class ColorUtility
     {
-        /// <summary>Reads "#RRGGBB" or "#RRGGBBAA".</summary>
+        /// <summary>Reads "#RRGGBB".</summary>
         public static bool TryParseHtmlString(string htmlString, out Color color)
         {
             color = new Color(1, 1, 1, 1);
-            string hex = htmlString.TrimStart('#');
-            if ((hex.Length != 6 && hex.Length != 8) || !uint.TryParse(hex, NumberStyles.HexNumber, null, out uint value))
+            if (htmlString.Length != 7 || !uint.TryParse(htmlString.Substring(1), NumberStyles.HexNumber, null, out uint value))
                 return false;
-            if (hex.Length == 6) value = value << 8 | 0xFF;
-            color = new Color32((byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value);
+            color = new Color32((byte)(value >> 16), (byte)(value >> 8), (byte)value, 255);
             return true;
         }
 

@@ -67,8 +67,6 @@ namespace UnityEngine
         /// <summary>An object kept outside the scene, as a prefab asset is: not found and not updated.</summary>
         public static GameObject Prefab(string name) => new GameObject(name, false);
 
-        public bool activeSelf => active;
-
         public void SetActive(bool value) => active = value;
 
         public bool CompareTag(string value) => tag == value;
@@ -127,7 +125,7 @@ namespace UnityEngine
             }
         }
 
-        public int childCount => children.Count(c => !c.gameObject.destroyed);
+        public int childCount => children.Count;
 
         internal Vector3 Min => position - localScale * 0.5f;
         internal Vector3 Max => position + localScale * 0.5f;
@@ -190,8 +188,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 600;
-        public static int height { get; set; } = 1000;
+        public static int width { get; } = 600;
+        public static int height { get; } = 1000;
     }
 
     public static class Physics2D
@@ -325,7 +323,7 @@ namespace UnityEngine
             }
             GameObject.scene.ForEach(g => g.awake |= g.active);
             foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started).ToList())
-                if (!behaviour.gameObject.destroyed) Call(behaviour, "Update");
+                Call(behaviour, "Update");
 
             float scaled = delta * Time.timeScale;
             PhysicsStep(scaled);
@@ -375,13 +373,13 @@ namespace UnityEngine
             var key = (target.GetType(), method);
             if (!methods.TryGetValue(key, out MethodInfo info))
                 methods[key] = info = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            info?.Invoke(target, args.Length == info.GetParameters().Length ? args : null);
+            info?.Invoke(target, args);
         }
 
         static void Send(GameObject target, string method, object arg)
         {
             foreach (MonoBehaviour behaviour in target.components.OfType<MonoBehaviour>().ToList())
-                if (!target.destroyed) Call(behaviour, method, arg);
+                Call(behaviour, method, arg);
         }
 
         /// <summary>
