@@ -39,12 +39,12 @@ namespace UnityEngine
         }
 
         public static T[] FindObjectsOfType<T>() where T : Component =>
-            GameObject.scene.Where(g => g.active && !g.destroyed).SelectMany(g => g.components.OfType<T>()).ToArray();
+            GameObject.Live.SelectMany(g => g.components.OfType<T>()).ToArray();
     }
 
     public class GameObject : Object
     {
-        /// <summary>The objects of the loaded scene; prefabs are not in it.</summary>
+        /// <summary>The objects of the loaded scene; prefabs are not in it, and destroyed ones leave it.</summary>
         internal static readonly List<GameObject> scene = new List<GameObject>();
 
         public string tag = "Untagged";
@@ -80,7 +80,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
-        static IEnumerable<GameObject> Live => scene.Where(g => g.active && !g.destroyed);
+        internal static IEnumerable<GameObject> Live => scene.Where(g => g.active);
 
         public static GameObject Find(string name) => Live.FirstOrDefault(g => g.name == name);
 
@@ -313,7 +313,7 @@ namespace UnityEngine
             float delta = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
             // Start of every new component, also of those that another Start creates.
             List<MonoBehaviour> fresh;
-            while ((fresh = Behaviours().Where(b => !b.started).ToList()).Count > 0)
+            while ((fresh = Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.started).ToList()).Count > 0)
             {
                 foreach (MonoBehaviour behaviour in fresh)
                 {
@@ -322,7 +322,7 @@ namespace UnityEngine
                 }
             }
             GameObject.scene.ForEach(g => g.awake |= g.active);
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started).ToList())
+            foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.started))
                 Call(behaviour, "Update");
 
             float scaled = delta * Time.timeScale;
@@ -355,10 +355,7 @@ namespace UnityEngine
         }
 
         /// <summary>Sends OnApplicationQuit, as Unity does on exit.</summary>
-        public static void Quit() => Behaviours().ToList().ForEach(b => Call(b, "OnApplicationQuit"));
-
-        static IEnumerable<MonoBehaviour> Behaviours() =>
-            GameObject.scene.Where(g => g.active && !g.destroyed).SelectMany(g => g.components.OfType<MonoBehaviour>());
+        public static void Quit() => Array.ForEach(Object.FindObjectsOfType<MonoBehaviour>(), b => Call(b, "OnApplicationQuit"));
 
         static void Remove(GameObject obj)
         {
