@@ -77,8 +77,8 @@ public class ButtonManager : MonoBehaviour
         ClearCount++;
 
         // Writes 0 under the same PlayerPrefs key that GameManager uses, and zeroes
-        // StartHightScore so the start screen re-reads the stored value. The counter is an
-        // instance field and restarts at 0 whenever the scene loads.
+        // StartHightScore so the start screen compares against the cleared score. The counter is
+        // an instance field and restarts at 0 whenever the scene loads.
         if(ClearCount >= 10)
         {
             PlayerPrefs.SetInt("HightScore", 0);

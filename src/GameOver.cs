@@ -1,8 +1,8 @@
 /*
- * Handles the ball reaching the bottom collider, and each hit costs one spare ball. At zero it
- * flags game over for GameManager and, when interstitial ads are enabled, asks for an ad after one
- * second. Otherwise, once no other ball is left, it freezes time and sets IsPlayOut so that
- * GameManager waits for a click to relaunch.
+ * Handles the ball reaching the bottom collider, and each hit costs one spare ball. At zero, or
+ * below when an extra ball falls after that, it flags game over for GameManager and, when
+ * interstitial ads are enabled, asks for an ad after one second. Otherwise, once no other ball is
+ * left, it freezes time and sets IsPlayOut so that GameManager waits for a click to relaunch.
  */
 using System;
 using System.Linq;
@@ -31,7 +31,7 @@ public class GameOver : MonoBehaviour
         GameManager.LifeBall--;
 
         // ゲームオーバー
-        if (GameManager.LifeBall == 0)
+        if (GameManager.LifeBall <= 0)
         {
             GameManager.IsGameOver = true;
             GameManager.IsGameStart = false;

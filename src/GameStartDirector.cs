@@ -21,7 +21,7 @@ public class GameStartDirector : MonoBehaviour
     /// ハイスコア
     /// </summary>
     public int HightScore { get; set; }
-    internal static int StartHightScore { get; set; } = 0;
+    internal static int StartHightScore { get; set; } = -1;
 
     private static string keyHightScore { get; set; } = "HightScore";
 
@@ -35,11 +35,11 @@ public class GameStartDirector : MonoBehaviour
         HightScore = PlayerPrefs.GetInt(keyHightScore);
         txtHightScoreInfo.text = "Hight Score:" + HightScore;
 
-        // StartHightScore outlives scene loads, so it holds the score from the first visit. It is
-        // 0 again after the reset button, which makes the next visit re-read the score instead of
-        // highlighting it. For example, if the score is 1200 at first and 1500 after a game, the
-        // label is recoloured and 1500 becomes the new reference.
-        if (StartHightScore == 0)
+        // StartHightScore outlives scene loads, so it holds the score from the first visit; it is
+        // -1 until then, as a stored score may be 0. The reset button sets it to 0, the cleared
+        // score. For example, if the score is 1200 at first and 1500 after a game, the label is
+        // recoloured and 1500 becomes the new reference.
+        if (StartHightScore == -1)
         {
             // 初回起動は取得して、画面操作でなんどでもゲーム開始できるように更新は行わない
             StartHightScore = PlayerPrefs.GetInt(keyHightScore);

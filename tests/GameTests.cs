@@ -30,7 +30,7 @@ public class GameTests : IDisposable
         GameManager.IsPlayOut = GameManager.IsPause = GameManager.IsStageClear = false;
         GameManager.Score = GameManager.HightScore = GameManager.stageId = 0;
         GameManager.LifeBall = 3;
-        GameStartDirector.StartHightScore = 0;
+        GameStartDirector.StartHightScore = -1;
         GoogleAdMob_Manager.IsGoogleAdMob = GoogleAdMob_Manager.IsInterstitialAd = true;
         GoogleAdMob_Manager.IsInters = false;
         GoogleAdMob_Interstitial.SetAdStatusDefault();
@@ -112,6 +112,7 @@ public class GameTests : IDisposable
     public void StartScreen_ShowsTheHighScore_AndHighlightsOnlyARaisedOne()
     {
         PlayerPrefs.SetInt("HightScore", 1200);
+        GameStartDirector.StartHightScore = -1; // a launch with 1200 stored
         Program.Start();
         Assert.Equal("Hight Score:1200", Label("HightScoreText"));
         Program.Start();
@@ -400,8 +401,12 @@ public class GameTests : IDisposable
         GoogleAdMob_Manager.IsInterstitialAd = false;
         Play();
         GameManager.LifeBall = 1;
+        // An extra ball still in play at the game over, that falls after it, keeps the game over.
+        UnityEngine.Object.Instantiate(GameManager.ball);
         LoseBall();
-        EngineLoop.Run(0.9f);
+        LoseBall();
+        Assert.Equal(("Game Over !", 1f), (Label("MessageText"), Time.timeScale));
+        EngineLoop.Run(0.8f);
         Assert.Equal("PlayScene", Scene);
         EngineLoop.Run(0.2f);
         Assert.Equal("StartScene", Scene);
