@@ -100,7 +100,7 @@ public class BallController : MonoBehaviour
     {
         if (collision.gameObject.CompareTag("Player"))
         {
-            Vector3 paddlePos = collision.transform.transform.position;
+            Vector3 paddlePos = collision.transform.position;
             // The direction runs from the paddle centre to the ball, so a hit right of centre
             // sends the ball up and to the right. The speed set by BallSpeedCheck just before is
             // kept.
