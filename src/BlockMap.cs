@@ -73,7 +73,6 @@ public class BlockMap:MonoBehaviour
     internal void CreateBlock(int mapId)
     {
         InitMap(mapId);
-        char[,] Arry = mapArry;
         for (int y = 0; y < SizeY; y++)
         {
             for (int x = 0; x < SizeX; x++)
@@ -82,7 +81,7 @@ public class BlockMap:MonoBehaviour
                 // of a map string form the bottom row.
                 Vector3 pos = new Vector3((x * 0.9f) + posX, (0.61f * y) + posY, 0.0f);
                 GameObject blockInst;
-                switch (Arry[x, y])
+                switch (mapArry[x, y])
                 {
                     case '1':
                         blockInst = Instantiate(block_01);
