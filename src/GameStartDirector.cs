@@ -65,7 +65,6 @@ public class GameStartDirector : MonoBehaviour
             if (target && target.tag.Equals("Start"))
             {
                 SceneManager.LoadScene("PlayScene");
-                int startButtonCount = SceneManager.sceneCount;
             }
         }
     }

@@ -18,8 +18,6 @@ namespace UnityEngine.SceneManagement
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static string active;
 
-        public static int sceneCount => active == null ? 0 : 1;
-
         /// <summary>Registers the code that builds the named scene's objects.</summary>
         public static void AddScene(string name, Action build) => builders[name] = build;
 
